@@ -74,6 +74,10 @@ namespace MemorySpeed
                 timer.Stop();
             }
             _displayTimeOutTimers.Clear();
+            // A turn in progress belongs to the old board: its cards must not meet the new ones.
+            _resetCards.Stop();
+            _cardA = null;
+            _cardB = null;
 
             _turns = 0;
             _gameOn = false;

@@ -23,11 +23,7 @@ namespace MemorySpeed
 
         public event PropertyChangedEventHandler PropertyChanged;
 
-        /// <summary>
-        /// The name raised on change is "Hidden", not the property's own name, so listeners must
-        /// match that string.
-        /// </summary>
-        public const string FaceDownPropertyName = "Hidden";
+        public const string FaceDownPropertyName = "FaceDown";
 
         private bool _faceDown = true;
 
