@@ -62,7 +62,12 @@ namespace MemorySpeed
                 // Reset lays out the board.
                 _settings.Difficulty = (Difficulty)Enum.Parse(typeof(Difficulty), parameter, true);
             }
-            Reset();
+            // Coming back to a board already dealt (from High Scores after a win) keeps it, so it
+            // is counted as played once.
+            if (!_gameOn)
+            {
+                Reset();
+            }
         }
 
         private void Reset()
