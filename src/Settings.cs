@@ -87,8 +87,8 @@ namespace MemorySpeed
                 switch (value)
                 {
                     case Difficulty.Easy:
-                        Rows = 4;
-                        Columns = 5;
+                        Rows = _defaultRows;
+                        Columns = _defaultColumns;
                         PairMatchTimeOut = _defaultPairMatchTimeOut;
                         break;
                     case Difficulty.Normal:
