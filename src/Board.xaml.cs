@@ -261,8 +261,7 @@ namespace MemorySpeed
             {
                 // The whole-second count goes into the message as TotalSeconds, which may carry a
                 // fraction.
-                DateTime now = DateTime.Now;
-                TimeSpan gameTime = now.Subtract(_startGameTime);
+                TimeSpan gameTime = DateTime.Now.Subtract(_startGameTime);
 
                 bool isHighScore = false;
                 int turns = _turns;
